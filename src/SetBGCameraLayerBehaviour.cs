@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// The attribute ensures a Camera is on the same GameObject.
+/// </summary>
+[RequireComponent(typeof(Camera))]
+public class SetBGCameraLayerBehaviour : SetBGCameraLayerAbstractBehaviour
+{
+
+}
