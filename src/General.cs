@@ -51,6 +51,10 @@ public class General : MonoBehaviour {
 		if (Input.GetKeyUp (KeyCode.Escape)) {
 			Application.Quit ();
 		}
+
+		if (Input.GetKeyUp (KeyCode.Menu)) {
+			menu = !menu;
+		}
 	}
 	
 	void OnGUI () {
@@ -70,8 +74,7 @@ public class General : MonoBehaviour {
 			GUI.TextField(new Rect(ancho/10, 25*alto/26f, ancho/2, ancho/2), "www.estudio.example", texto);
 		}
 		
-		// menu starts false and nothing shown sets it, so this block is only drawn if it becomes
-		// true.
+		// menu starts false and the phone's Menu key toggles it in Update.
 		if (menu) {
 			
 			if (Screen.orientation == ScreenOrientation.LandscapeLeft || Screen.orientation == ScreenOrientation.LandscapeRight) {

@@ -65,9 +65,9 @@ public class LessonTests
 	[Fact]
 	public void WaterStaysBetween460And580AndSplitsBeyond()
 	{
-		Do("card TargetOxigeno 0 0 0", "card TargetHidrogeno -500 0 0", "card TargetHidrogeno2 400 0 0", "wait 0.1");
-		Assert.NotNull(At("TargetHidrogeno/Hidrogeno"));
-		Do("card TargetHidrogeno -400 0 0", "wait 2.2", "card TargetHidrogeno -580 0 0", "wait 0.1");
+		Do("card TargetOxigeno 0 0 0", "card TargetHidrogeno -400 0 0", "card TargetHidrogeno2 461 0 0", "wait 0.1");
+		Assert.NotNull(At("TargetHidrogeno2/Hidrogeno2"));
+		Do("card TargetHidrogeno2 400 0 0", "wait 2.2", "card TargetHidrogeno -580 0 0", "wait 0.1");
 		Assert.NotNull(At("TargetOxigeno/Hidrogeno"));
 		Do("card TargetHidrogeno2 581 0 0", "wait 2.2");
 		Assert.Null(At("TargetOxigeno/Hidrogeno") ?? At("TargetOxigeno/Hidrogeno2"));
@@ -157,6 +157,20 @@ public class LessonTests
 	{
 		Assert.Equal(2, Output(() => Do("wait 6")).Split("camera: focus triggered").Length - 1);
 		Assert.Contains("camera: focus triggered", Output(() => Do("tap 300 300")));
+	}
+
+	[Fact]
+	public void MenuKeyTogglesTheTorchMenuAndItsFlashButtonTheTorch()
+	{
+		Do("key Menu");
+		Assert.Equal(new[] { "texture fondo (0, 1120, 720, 720)", "button botonFlashOFF (0, 1120, 144, 144)", "button botonMusic (180, 1120, 144, 144)",
+			"button botonPhoto (360, 1120, 144, 144)", "button botonShare (540, 1120, 144, 144)" }, Player.drawn.Skip(2));
+		Assert.Contains("camera: torch on", Output(() => Do("tap 10 1130")));
+		Do("wait 0.02");
+		Assert.Contains("button botonFlashON (0, 1120, 144, 144)", Player.drawn);
+		Assert.Contains("camera: torch off", Output(() => Do("tap 10 1130")));
+		Do("key Menu");
+		Assert.Equal(2, Player.drawn.Count);
 	}
 
 	[Fact]
