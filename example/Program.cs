@@ -4,7 +4,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.Linq;
 using UnityEngine;
 
 public static class Program
@@ -191,7 +190,7 @@ public static class Program
 			} else {
 				throw new FormatException();
 			}
-		} catch (Exception e) when (e is FormatException || e is ArgumentException || e is KeyNotFoundException) {
+		} catch (Exception e) when (e is FormatException || e is OverflowException || e is ArgumentException || e is KeyNotFoundException) {
 			Console.WriteLine("can't read: " + line);
 		}
 	}

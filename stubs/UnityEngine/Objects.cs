@@ -202,9 +202,9 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public Material[] sharedMaterials = { new Material() };
-		public Material[] materials { get { return sharedMaterials; } set { sharedMaterials = value; } }
+		public Material[] materials => sharedMaterials;
 		public Material sharedMaterial { get { return sharedMaterials[0]; } set { sharedMaterials[0] = value; } }
-		public Material material { get { return sharedMaterial; } set { sharedMaterial = value; } }
+		public Material material => sharedMaterial;
 	}
 
 	public class MeshRenderer : Renderer { }

@@ -97,11 +97,7 @@ namespace UnityEngine
 		internal static object Call(Component component, string method)
 		{
 			MethodInfo info = component.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
-			try {
-				return info?.Invoke(component, null);
-			} catch (TargetInvocationException e) {
-				throw e.InnerException;
-			}
+			return info?.Invoke(component, BindingFlags.DoNotWrapExceptions, null, null, null);
 		}
 
 		/// <summary>Runs a coroutine to its next yield: WaitForSeconds resumes once the time is up, anything else next frame.</summary>
@@ -116,7 +112,6 @@ namespace UnityEngine
 	{
 		public static int frameCount { get; internal set; }
 		public static float deltaTime => 1f / 60f;
-		public static float time => (float)Player.now;
 	}
 
 	public enum KeyCode { Escape, Menu }
