@@ -14,8 +14,6 @@ namespace UnityEngine
 		internal static double now;
 		internal static readonly List<(Object obj, double due)> doomed = new List<(Object, double)>();
 		static readonly List<(MonoBehaviour owner, IEnumerator routine, double due)> routines = new List<(MonoBehaviour, IEnumerator, double)>();
-		static Vector3? tap;
-		static KeyCode? key;
 		internal static Vector3? frameTap;
 		internal static KeyCode? frameKey;
 
@@ -36,16 +34,16 @@ namespace UnityEngine
 			drawn.Clear();
 			Time.frameCount = 0;
 			now = 0;
-			tap = null;
-			key = null;
+			frameTap = null;
+			frameKey = null;
 			quit = false;
 		}
 
 		/// <summary>A touch released at this GUI point in the next frame.</summary>
-		public static void Tap(float x, float y) { tap = new Vector3(x, y, 0); }
+		public static void Tap(float x, float y) { frameTap = new Vector3(x, y, 0); }
 
 		/// <summary>A key released in the next frame.</summary>
-		public static void Key(KeyCode released) { key = released; }
+		public static void Key(KeyCode released) { frameKey = released; }
 
 		public static void Run(float seconds)
 		{
@@ -58,10 +56,6 @@ namespace UnityEngine
 		{
 			Time.frameCount++;
 			now = Time.frameCount * (double)Time.deltaTime;
-			frameTap = tap;
-			frameKey = key;
-			tap = null;
-			key = null;
 			MonoBehaviour[] scripts = GameObject.all.ToArray().SelectMany(g => g.components.ToArray()).OfType<MonoBehaviour>().ToArray();
 			foreach (MonoBehaviour script in scripts)
 				if (Runs(script) && !script.started) {
