@@ -95,16 +95,20 @@ public class Agua : MonoBehaviour {
 				// back to their saved poses.
 				oxi.FindChild("Hidrogeno").parent = hidro;
 				oxi.FindChild("Hidrogeno2").parent = hidro2;
+				StopCoroutine("DesactivarEletrones");
 				
 				
+				hidro.FindChild("Hidrogeno").gameObject.SetActive(true);
 				hidro.FindChild("Hidrogeno").FindChild("H").gameObject.SetActive(true);
 				hidro.FindChild("Hidrogeno").FindChild("Electron1").gameObject.SetActive(true);
 				(hidro.FindChild("Hidrogeno").FindChild("Electron1").gameObject.GetComponent("Halo") as Behaviour).enabled = true;
 				
+				hidro2.FindChild("Hidrogeno2").gameObject.SetActive(true);
 				hidro2.FindChild("Hidrogeno2").FindChild("H").gameObject.SetActive(true);
 				hidro2.FindChild("Hidrogeno2").FindChild("Electron1").gameObject.SetActive(true);
 				(hidro2.FindChild("Hidrogeno2").FindChild("Electron1").gameObject.GetComponent("Halo") as Behaviour).enabled = true;
 				
+				oxi.FindChild("Oxigeno").gameObject.SetActive(true);
 				foreach(Transform child in oxi.FindChild("Oxigeno"))
 				{
 					child.gameObject.SetActive(true);
@@ -112,6 +116,7 @@ public class Agua : MonoBehaviour {
 				}
 					
 				oxi.FindChild("H2O").gameObject.SetActive(false);
+				oxi.FindChild("Water").gameObject.SetActive(false);
 				oxi.FindChild("O").gameObject.SetActive(true);	
 				oxi.FindChild("MarcoAgua").gameObject.SetActive(false);
 			
@@ -171,8 +176,8 @@ public class Agua : MonoBehaviour {
     }
 	
 	/// <summary>
-	/// The atoms are found through oxi, so this must run after the hydrogens are reparented; the
-	/// coroutine delay ensures that.
+	/// The atoms are found through oxi, so this must run after the hydrogens are reparented and
+	/// before a split; the coroutine delay ensures the first and the split stops the coroutine.
 	/// </summary>
 	void Desactivar()
 	{

@@ -89,6 +89,9 @@ public class LessonTests
 		Do("camera 0 0 -801", "wait 0.05");
 		Assert.False(Active("TargetOxigeno/Water"));
 		Assert.True(Active("TargetOxigeno/H2O") && Active("TargetOxigeno/Oxigeno") && Active("TargetOxigeno/Hidrogeno2"));
+		Do("camera 0 0 -800", "wait 0.05", "card TargetHidrogeno -581 0 0", "wait 0.05");
+		Assert.False(Active("TargetOxigeno/Water"));
+		Assert.True(Active("TargetOxigeno/Oxigeno") && Active("TargetHidrogeno/Hidrogeno") && Active("TargetHidrogeno2/Hidrogeno2"));
 	}
 
 	[Fact]

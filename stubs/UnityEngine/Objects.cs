@@ -155,7 +155,13 @@ namespace UnityEngine
 		/// <summary>Runs the named coroutine of this script up to its first yield.</summary>
 		public void StartCoroutine(string methodName)
 		{
-			Player.Advance(this, (IEnumerator)Player.Call(this, methodName));
+			Player.Advance(this, methodName, (IEnumerator)Player.Call(this, methodName));
+		}
+
+		/// <summary>Stops every coroutine of this script started under that name.</summary>
+		public void StopCoroutine(string methodName)
+		{
+			Player.routines.RemoveAll(r => r.owner == this && r.name == methodName);
 		}
 	}
 

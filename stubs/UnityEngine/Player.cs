@@ -13,7 +13,7 @@ namespace UnityEngine
 	{
 		internal static double now;
 		internal static readonly List<(Object obj, double due)> doomed = new List<(Object, double)>();
-		static readonly List<(MonoBehaviour owner, IEnumerator routine, double due)> routines = new List<(MonoBehaviour, IEnumerator, double)>();
+		internal static readonly List<(MonoBehaviour owner, string name, IEnumerator routine, double due)> routines = new List<(MonoBehaviour, string, IEnumerator, double)>();
 		internal static Vector3? frameTap;
 		internal static KeyCode? frameKey;
 
@@ -68,7 +68,7 @@ namespace UnityEngine
 			foreach (var r in routines.ToArray())
 				if (Due(r.due) && r.owner && r.owner.gameObject.activeInHierarchy) {
 					routines.Remove(r);
-					Advance(r.owner, r.routine);
+					Advance(r.owner, r.name, r.routine);
 				}
 			drawn.Clear();
 			foreach (MonoBehaviour script in scripts)
@@ -95,10 +95,10 @@ namespace UnityEngine
 		}
 
 		/// <summary>Runs a coroutine to its next yield: WaitForSeconds resumes once the time is up, anything else next frame.</summary>
-		internal static void Advance(MonoBehaviour owner, IEnumerator routine)
+		internal static void Advance(MonoBehaviour owner, string name, IEnumerator routine)
 		{
 			if (routine.MoveNext())
-				routines.Add((owner, routine, now + (routine.Current is WaitForSeconds wait ? wait.seconds : Time.deltaTime / 2)));
+				routines.Add((owner, name, routine, now + (routine.Current is WaitForSeconds wait ? wait.seconds : Time.deltaTime / 2)));
 		}
 	}
 
