@@ -177,7 +177,8 @@ public class Agua : MonoBehaviour {
 	
 	/// <summary>
 	/// The atoms are found through oxi, so this must run after the hydrogens are reparented and
-	/// before a split; the coroutine delay ensures the first and the split stops the coroutine.
+	/// before a split; the coroutine delay ensures the first, and the split stopping the coroutine
+	/// the second.
 	/// </summary>
 	void Desactivar()
 	{
